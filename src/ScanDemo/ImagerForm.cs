@@ -136,6 +136,11 @@ namespace ScanDemo
 		[DllImport("ITCImager.DLL")]
 		internal static extern void ITCGetIllumLevel(ref int iGoal);
 
+		static void Main()
+		{
+			Application.Run(new ImagerForm());
+		}
+
 		public ImagerForm()
 		{
 			InitializeComponent();
