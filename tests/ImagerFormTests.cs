@@ -26,9 +26,40 @@ namespace ScanDemo.Tests
 			m_Form.Dispose();
 		}
 
+		static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
 		T Get<T>(string name)
 		{
-			return (T)typeof(ImagerForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_Form);
+			return Field<T>(m_Form, name);
+		}
+
+		void Click(string item)
+		{
+			Get<MenuItem>(item).PerformClick();
+		}
+
+		// Clicks a menu item whose handler shows a modal form, and hands that form to answer
+		void ClickModal(string item, Action<Form> answer)
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				foreach(Form form in Application.OpenForms)
+				{
+					if(form != m_Form && form.Visible)
+					{
+						timer.Dispose();
+						answer(form);
+						return;
+					}
+				}
+			};
+			timer.Start();
+			Click(item);
 		}
 
 		Imager Img
@@ -63,6 +94,227 @@ namespace ScanDemo.Tests
 			Pump(500);
 			Assert.NotNull(first);
 			Assert.NotSame(first, box.Image);
+		}
+	
+		[Fact]
+		public void SlidersSetTheImager()
+		{
+			Get<TrackBar>("tbBrightness").Value = 200;
+			Get<TrackBar>("tbLighGoal").Value = 30;
+			Get<TrackBar>("tbIllumLevel").Value = 12;
+			Assert.Equal(200, Img.Brightness);
+			Assert.Equal(30, Img.LightGoal);
+			Assert.Equal(12, Img.IllumLevel);
+			Img.IllumLevel = 3;
+			typeof(ImagerForm).GetMethod("UpdateGUI", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m_Form, null);
+			Assert.Equal(3, Get<TrackBar>("tbIllumLevel").Value);
+		}
+
+		[Fact]
+		public void CheckBoxesSetVideoAndImagerMode()
+		{
+			Get<CheckBox>("chkVideoRunning").Checked = false;
+			Assert.False(Img.VideoRunning);
+			Get<CheckBox>("chkVideoRunning").Checked = true;
+			Assert.True(Img.VideoRunning);
+			Get<CheckBox>("chkBarcodeMode").Checked = true;
+			Assert.Equal(Imager.ImagerModeType.ITCModeBarcode, Img.ImagerMode);
+			Get<CheckBox>("chkBarcodeMode").Checked = false;
+			Assert.Equal(Imager.ImagerModeType.ITCModeStandard, Img.ImagerMode);
+		}
+
+		[Fact]
+		public void CombosSetLightModeAndLedStatus()
+		{
+			Get<ComboBox>("cboLightModeType").SelectedIndex = 1;
+			Assert.Equal(Imager.ImagerLightModeType.ITCLmIllumLedPriority, Img.LightMode);
+			Get<ComboBox>("cboLightModeType").SelectedIndex = 0;
+			Assert.Equal(Imager.ImagerLightModeType.ITCLmLightPrioirty, Img.LightMode);
+			Get<ComboBox>("cboIllumStatus").SelectedIndex = 3;
+			Assert.Equal(Imager.IllumLEDStatus.AimerAndIllumDisabled, Img.IlluminationStatus);
+		}
+
+		[Fact]
+		public void PresetRefreshesTheControlsAndNoneLeavesTheImager()
+		{
+			Get<ComboBox>("cboPresetModes").SelectedIndex = 3;
+			Assert.Equal(Img.LightGoal, Get<TrackBar>("tbLighGoal").Value);
+			Assert.Equal(Img.Brightness, Get<TrackBar>("tbBrightness").Value);
+			Assert.NotEqual(100, Img.Brightness);
+			Get<TrackBar>("tbBrightness").Value = 50;
+			Get<ComboBox>("cboPresetModes").SelectedIndex = 4;
+			Assert.Equal(50, Img.Brightness);
+			Assert.Equal(4, m_Form.m_PresetMode);
+		}
+
+		[Fact]
+		public void ImageItemsToggle()
+		{
+			Click("mnuOnScreenInfo");
+			Click("menuItemFlipImage");
+			Click("menuItemMirrorImage");
+			Click("mnuEnhanceContrast");
+			Assert.True(Img.OnScreenInfo && Img.FlipPicture && Img.MirrorPicture && Img.EnhanceContrast);
+			Assert.True(Get<MenuItem>("menuItemFlipImage").Checked);
+			Click("menuItemFlipImage");
+			Assert.False(Img.FlipPicture || Get<MenuItem>("menuItemFlipImage").Checked);
+		}
+
+		[Fact]
+		public void PictureDisplaySetsTheSizeMode()
+		{
+			Click("mnuImgStretch");
+			Assert.Equal(PictureBoxSizeMode.StretchImage, Get<PictureBox>("ImagerBox").SizeMode);
+			Click("mnuImgCenter");
+			Assert.Equal(PictureBoxSizeMode.CenterImage, Get<PictureBox>("ImagerBox").SizeMode);
+			Assert.True(Get<MenuItem>("mnuImgCenter").Checked);
+			Assert.False(Get<MenuItem>("mnuImgStretch").Checked);
+		}
+
+		[Fact]
+		public void DateTimeEnablesAndMovesWithoutCentrePlaces()
+		{
+			Click("mnuDateTimeEnable");
+			Assert.Equal(Imager.OnscreenDateTimePos.BottomLeft, Img.OnScreenDateTime);
+			ClickModal("mnuDateTimePos", delegate(Form position)
+			{
+				Assert.False(Field<RadioButton>(position, "optCenter").Enabled);
+				Field<RadioButton>(position, "optUpperRight").Checked = true;
+				Field<Button>(position, "btnOK").PerformClick();
+			});
+			Assert.Equal(3, (int)Img.OnScreenDateTime);
+			Click("mnuDateTimeEnable");
+			Assert.Equal(Imager.OnscreenDateTimePos.Disable, Img.OnScreenDateTime);
+		}
+
+		[Fact]
+		public void CaptionEnablesAndTakesPositionAndText()
+		{
+			Click("mnuCaptionEnabled");
+			Assert.Equal(Imager.OnscreenCaptionPos.Center, Img.OnScreenCaptionPosition);
+			Assert.Equal("ScanDemo", Img.OnScreenCaption);
+			ClickModal("mnuCaptionPos", delegate(Form position)
+			{
+				Assert.Equal("ScanDemo", Field<TextBox>(position, "txtCaption").Text);
+				Field<RadioButton>(position, "optUpperRight").Checked = true;
+				Field<TextBox>(position, "txtCaption").Text = "Dock 7";
+				Field<Button>(position, "btnOK").PerformClick();
+			});
+			Assert.Equal(4, (int)Img.OnScreenCaptionPosition);
+			Assert.Equal("Dock 7", Img.OnScreenCaption);
+			Click("menuItemReverseColors");
+			Assert.Equal(Imager.OnscreenDrawModeType.ITCModeReverse, Img.OnScreenDrawMode);
+			Click("menuItemReverseColors");
+			Assert.Equal(Imager.OnscreenDrawModeType.ITCModeNormal, Img.OnScreenDrawMode);
+		}
+
+		[Fact]
+		public void AimerOffDisablesItsFlashing()
+		{
+			Imager.AimerFlashingMode flashing = Img.AimerFlashing;
+			Click("mnuAimerFlashing");
+			Assert.NotEqual(flashing, Img.AimerFlashing);
+			Click("mnuAimerOn");
+			Assert.False(Img.SetAimerOn);
+			Assert.False(Get<MenuItem>("mnuAimerFlashing").Enabled);
+			Click("mnuAimerOn");
+			Assert.True(Img.SetAimerOn && Get<MenuItem>("mnuAimerFlashing").Enabled);
+		}
+
+		[Fact]
+		public void IlluminationOffDisablesLevelAndFlashing()
+		{
+			Imager.IllumFlashingMode flashing = Img.IllumFlashing;
+			Click("mnuIlluminationFlashing");
+			Assert.NotEqual(flashing, Img.IllumFlashing);
+			Click("mnuIlluminationON");
+			Assert.False(Img.SetIllumOn);
+			Assert.False(Get<TrackBar>("tbIllumLevel").Enabled || Get<MenuItem>("mnuIlluminationFlashing").Enabled);
+			Click("mnuIlluminationON");
+			Assert.True(Img.SetIllumOn && Get<TrackBar>("tbIllumLevel").Enabled && Get<MenuItem>("mnuIlluminationFlashing").Enabled);
+		}
+
+		[Fact]
+		public void ResolutionRebuildsTheImager()
+		{
+			Imager before = Img;
+			Click("mnuResFull");
+			Assert.NotSame(before, Img);
+			Assert.True(Img.VideoRunning);
+			Assert.True(Get<MenuItem>("mnuResFull").Checked);
+			Assert.False(Get<MenuItem>("mnuResLow").Checked);
+			Pump(500);
+			Assert.Equal(640, Get<PictureBox>("ImagerBox").Image.Width);
+		}
+
+		// Saves in the given file mode, closes the message and returns the file written
+		string Save(string mode, string extension)
+		{
+			Click(mode);
+			DateTime start = DateTime.Now.AddSeconds(-1);
+			ClickModal("mnuSave", delegate(Form message)
+			{
+				message.Close();
+			});
+			string[] files = System.IO.Directory.GetFiles("\\My Documents\\My Pictures", "img*" + extension);
+			string file = files[files.Length - 1];
+			foreach(string name in files)
+				if(System.IO.File.GetLastWriteTime(name) > System.IO.File.GetLastWriteTime(file))
+					file = name;
+			Assert.True(System.IO.File.GetLastWriteTime(file) >= start);
+			return file;
+		}
+
+		[Fact]
+		public void SaveWritesEachFileMode()
+		{
+			Get<CheckBox>("chkVideoRunning").Checked = false;
+			using(Image jpg = Image.FromStream(System.IO.File.OpenRead(Save("mnuFileModeJPG", ".jpg"))))
+			{
+				Assert.True(jpg.RawFormat.Equals(System.Drawing.Imaging.ImageFormat.Jpeg));
+				Assert.Equal(160, jpg.Width);
+			}
+			Assert.False(Img.VideoRunning);
+			Get<CheckBox>("chkVideoRunning").Checked = true;
+			using(Image bmp = Image.FromStream(System.IO.File.OpenRead(Save("mnuFileModeBMP", ".bmp"))))
+			{
+				Assert.True(bmp.RawFormat.Equals(System.Drawing.Imaging.ImageFormat.Bmp));
+				Assert.Equal(320, bmp.Width);
+			}
+			Assert.True(Get<MenuItem>("mnuFileModeBMP").Checked && !Get<MenuItem>("mnuFileModeJPG").Checked);
+			Assert.Equal(320 * 240, new System.IO.FileInfo(Save("mnuFileModeRAW", ".raw")).Length);
+			Assert.True(Img.VideoRunning);
+		}
+
+		[Fact]
+		public void ViewerStopsTheVideo()
+		{
+			Click("mnuViewer");
+			Assert.False(Get<CheckBox>("chkVideoRunning").Checked);
+			Assert.False(Img.VideoRunning);
+		}
+
+		[Fact]
+		public void HelpOpensModallyAndVideoReturns()
+		{
+			Form help = null;
+			ClickModal("mnuHelp", delegate(Form form)
+			{
+				help = form;
+				Assert.False(Img.VideoRunning);
+				Field<MenuItem>(form, "mnuOK").PerformClick();
+			});
+			Assert.IsType<imgHelp>(help);
+			Assert.True(Img.VideoRunning);
+		}
+
+		[Fact]
+		public void CloseSwitchesOffAndEnds()
+		{
+			Imager img = Img;
+			Click("mnuClose");
+			Assert.False(img.SetAimerOn || img.SetIllumOn || img.VideoRunning);
+			Assert.True(m_Form.IsDisposed);
 		}
 	}
 }

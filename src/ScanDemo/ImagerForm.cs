@@ -480,6 +480,7 @@ namespace ScanDemo
             // 
             // tbBrightness
             // 
+            this.tbBrightness.AutoSize = false;
             this.tbBrightness.Location = new System.Drawing.Point(65, 192);
             this.tbBrightness.Maximum = 255;
             this.tbBrightness.Name = "tbBrightness";
@@ -490,6 +491,7 @@ namespace ScanDemo
             // 
             // tbIllumLevel
             // 
+            this.tbIllumLevel.AutoSize = false;
             this.tbIllumLevel.Location = new System.Drawing.Point(65, 208);
             this.tbIllumLevel.Maximum = 15;
             this.tbIllumLevel.Name = "tbIllumLevel";
@@ -500,6 +502,7 @@ namespace ScanDemo
             // 
             // tbLighGoal
             // 
+            this.tbLighGoal.AutoSize = false;
             this.tbLighGoal.Location = new System.Drawing.Point(65, 224);
             this.tbLighGoal.Maximum = 255;
             this.tbLighGoal.Minimum = 2;
@@ -535,7 +538,7 @@ namespace ScanDemo
             this.chkVideoRunning.Size = new System.Drawing.Size(96, 16);
             this.chkVideoRunning.TabIndex = 9;
             this.chkVideoRunning.Text = "VideoRunning";
-            this.chkVideoRunning.CheckStateChanged += new System.EventHandler(this.checkBoxVideoRunning_CheckStateChanged);
+            this.chkVideoRunning.CheckedChanged += new System.EventHandler(this.checkBoxVideoRunning_CheckStateChanged);
             // 
             // chkBarcodeMode
             // 
@@ -545,7 +548,7 @@ namespace ScanDemo
             this.chkBarcodeMode.Size = new System.Drawing.Size(98, 16);
             this.chkBarcodeMode.TabIndex = 10;
             this.chkBarcodeMode.Text = "Barcode Mode";
-            this.chkBarcodeMode.CheckStateChanged += new System.EventHandler(this.chkBarcodeMode_CheckStateChanged);
+            this.chkBarcodeMode.CheckedChanged += new System.EventHandler(this.chkBarcodeMode_CheckStateChanged);
             // 
             // mainMenu1
             // 

@@ -87,6 +87,7 @@ namespace ScanDemo
 
 		private void Position_Load(object sender, System.EventArgs e)
 		{
+			txtCaption.Text = this.m_CaptionText;
 			if(!this.m_ShowCenterPos)
 			{
 				optCenter.Enabled = false;
