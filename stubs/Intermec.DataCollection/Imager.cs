@@ -220,6 +220,9 @@ namespace Intermec.DataCollection
 			int unit = size.Width / 160;
 			using(Graphics g = Graphics.FromImage(frame))
 			{
+				// FlipPicture turns the scene upside down, MirrorPicture left to right
+				g.TranslateTransform(MirrorPicture ? size.Width : 0, FlipPicture ? size.Height : 0);
+				g.ScaleTransform(MirrorPicture ? -1 : 1, FlipPicture ? -1 : 1);
 				using(Brush back = new LinearGradientBrush(new Rectangle(Point.Empty, size), Grey(60), Grey(200), 45f))
 				using(Brush label = new SolidBrush(Grey(240)))
 				using(Brush bar = new SolidBrush(Grey(20)))
@@ -236,10 +239,6 @@ namespace Intermec.DataCollection
 					}
 				}
 			}
-			if(FlipPicture)
-				frame.RotateFlip(RotateFlipType.RotateNoneFlipY);
-			if(MirrorPicture)
-				frame.RotateFlip(RotateFlipType.RotateNoneFlipX);
 			using(Graphics g = Graphics.FromImage(frame))
 			using(Font font = new Font(FontFamily.GenericSansSerif, size.Height / 16, GraphicsUnit.Pixel))
 			{
