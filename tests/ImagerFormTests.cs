@@ -316,5 +316,48 @@ namespace ScanDemo.Tests
 			Assert.False(img.SetAimerOn || img.SetIllumOn || img.VideoRunning);
 			Assert.True(m_Form.IsDisposed);
 		}
+
+		[Fact]
+		public void SettingsLoadBringsBackWhatWasSaved()
+		{
+			Click("menuItemFlipImage");
+			Click("menuItemMirrorImage");
+			Click("mnuOnScreenInfo");
+			ClickModal("mnuDateTimePos", delegate(Form position)
+			{
+				Field<RadioButton>(position, "optLowerRight").Checked = true;
+				Field<Button>(position, "btnOK").PerformClick();
+			});
+			ClickModal("mnuCaptionPos", delegate(Form position)
+			{
+				Field<RadioButton>(position, "optUpperCenter").Checked = true;
+				Field<TextBox>(position, "txtCaption").Text = "Gate";
+				Field<Button>(position, "btnOK").PerformClick();
+			});
+			Get<TrackBar>("tbIllumLevel").Value = 11;
+			Get<TrackBar>("tbBrightness").Value = 180;
+			Click("mnuImgStretch");
+			Click("mnuSettingsSave");
+			Click("menuItemFlipImage");
+			Click("menuItemMirrorImage");
+			Click("mnuOnScreenInfo");
+			Click("mnuDateTimeEnable");
+			Click("mnuCaptionEnabled");
+			Get<TrackBar>("tbIllumLevel").Value = 2;
+			Get<TrackBar>("tbBrightness").Value = 20;
+			Click("mnuImgNormal");
+			Click("mnuSettingsLoad");
+			Assert.True(Img.FlipPicture && Img.MirrorPicture && Img.OnScreenInfo);
+			Assert.Equal(1, (int)Img.OnScreenDateTime);
+			Assert.Equal(6, (int)Img.OnScreenCaptionPosition);
+			Assert.Equal("Gate", Img.OnScreenCaption);
+			Assert.Equal(11, Get<TrackBar>("tbIllumLevel").Value);
+			Assert.Equal(180, Get<TrackBar>("tbBrightness").Value);
+			Assert.Equal(PictureBoxSizeMode.StretchImage, Get<PictureBox>("ImagerBox").SizeMode);
+			Assert.True(Get<MenuItem>("mnuImgStretch").Checked);
+			string settings = System.IO.File.ReadAllText(System.IO.Path.Combine(JalroRex.API.GetLoadPath(), "Settings.xml"));
+			foreach(string key in new string[] { "FlipPicture", "MirrorPicture", "OnScreenInfo", "DateTimePos", "CaptionPos", "IlluminationLevel", "SizeMode" })
+				Assert.Contains("<" + key + ">", settings);
+		}
 	}
 }

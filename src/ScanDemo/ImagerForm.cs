@@ -955,6 +955,7 @@ namespace ScanDemo
 			{
 				img.FlipPicture = false;
 			}
+			m_FlipPicture = img.FlipPicture;
 		}
 
 		private void menuItemMirrorImage_Click(object sender, System.EventArgs e)
@@ -968,6 +969,7 @@ namespace ScanDemo
 			{			
 				img.MirrorPicture = false;
 			}
+			m_MirrorPicture = img.MirrorPicture;
 		}
 
 		private void menuItemReverseColors_Click(object sender, System.EventArgs e)
@@ -1003,6 +1005,7 @@ namespace ScanDemo
 			mnuOnScreenInfo.Checked = !mnuOnScreenInfo.Checked;
 
 			img.OnScreenInfo = mnuOnScreenInfo.Checked;
+			m_OnScreenInfo = img.OnScreenInfo;
 
 		}
 
@@ -1022,6 +1025,7 @@ namespace ScanDemo
 		private void tbIllumLevel_ValueChanged(object sender, System.EventArgs e)
 		{
 			img.IllumLevel = tbIllumLevel.Value;
+			m_IllumLevel = tbIllumLevel.Value;
 			Application.DoEvents();
 		}
 			
@@ -1255,6 +1259,7 @@ namespace ScanDemo
 
 			ImagerBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
 			((PictureBox)img).SizeMode = ImagerBox.SizeMode;
+			m_SizeMode = ImagerBox.SizeMode;
 		}
 
 		private void UnCheckAllSizeModes()
@@ -1269,6 +1274,7 @@ namespace ScanDemo
 			mnuImgNormal.Checked = true;
 			ImagerBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Normal;
 			((PictureBox)img).SizeMode = ImagerBox.SizeMode;
+			m_SizeMode = ImagerBox.SizeMode;
 
 		}
 
@@ -1278,6 +1284,7 @@ namespace ScanDemo
 			mnuImgCenter.Checked = true;
 			ImagerBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
 			((PictureBox)img).SizeMode = ImagerBox.SizeMode;
+			m_SizeMode = ImagerBox.SizeMode;
 		}
 
 		private void mnuDateTimeEnable_Click(object sender, System.EventArgs e)
@@ -1291,6 +1298,7 @@ namespace ScanDemo
 			{
 				img.OnScreenDateTime = Imager.OnscreenDateTimePos.Disable;
 			}
+			m_OnscreenDateTimePos = img.OnScreenDateTime;
 		}
 
 		private void mnuDateTimePos_Click(object sender, System.EventArgs e)
@@ -1299,9 +1307,9 @@ namespace ScanDemo
 			position.m_ShowCenterPos = false;
 			position.ShowDialog();
 			// The dialog's position value is cast directly to OnscreenDateTimePos, so Position's
-			// numbering must match that enum; m_OnscreenDateTimePos is not updated here, so
-			// Settings Save keeps the previous value.
+			// numbering must match that enum.
 			img.OnScreenDateTime = (Imager.OnscreenDateTimePos)position.m_position;
+			m_OnscreenDateTimePos = img.OnScreenDateTime;
 			mnuDateTimeEnable.Checked = true;
 			position.Dispose();
 
@@ -1321,6 +1329,7 @@ namespace ScanDemo
 			{
 				img.OnScreenCaptionPosition = Imager.OnscreenCaptionPos.Disable;
 			}
+			m_CaptionPos = img.OnScreenCaptionPosition;
 		}
 
 		private void mnuCaptionPos_Click(object sender, System.EventArgs e)
@@ -1330,6 +1339,7 @@ namespace ScanDemo
 			position.m_CaptionText = m_Caption;
 			position.ShowDialog();
 			img.OnScreenCaptionPosition = (Imager.OnscreenCaptionPos)position.m_position;
+			m_CaptionPos = img.OnScreenCaptionPosition;
             m_Caption = position.m_CaptionText;
             img.OnScreenCaption = m_Caption;
 
@@ -1368,10 +1378,6 @@ namespace ScanDemo
 			m_FileModeType = Imager.FileModeType.ITCFileModeRAW;					
 		}
 
-		/// <summary>
-		/// Several fields written here are updated only by Settings Load, not by the menu handlers,
-		/// so their saved values can differ from what the imager is currently using.
-		/// </summary>
 		private void mnuSettingsSave_Click(object sender, System.EventArgs e)
 		{
 			JalroRex.XMLINI.WriteInteger("AimerFlashingMode", (int)m_AimerFlashing);
