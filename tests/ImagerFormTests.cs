@@ -62,6 +62,13 @@ namespace ScanDemo.Tests
 			Click(item);
 		}
 
+		// Turns a check item on through its click, where it is off
+		void Check(string item)
+		{
+			if(!Get<MenuItem>(item).Checked)
+				Click(item);
+		}
+
 		Imager Img
 		{
 			get { return Get<Imager>("img"); }
@@ -82,7 +89,8 @@ namespace ScanDemo.Tests
 		{
 			Assert.Equal(100, Get<TrackBar>("tbBrightness").Value);
 			Assert.Equal(100, Get<TrackBar>("tbLighGoal").Value);
-			Assert.Equal("LightMode", Get<ComboBox>("cboLightModeType").SelectedItem);
+			Assert.Equal(Imager.ImagerLightModeType.ITCLmIllumLedPriority, Img.LightMode);
+			Assert.Equal("LedMode", Get<ComboBox>("cboLightModeType").SelectedItem);
 			Assert.Equal("AimerDisabled", Get<ComboBox>("cboIllumStatus").SelectedItem);
 			Assert.Equal("None", Get<ComboBox>("cboPresetModes").SelectedItem);
 			Assert.True(Get<MenuItem>("mnuResLow").Checked);
@@ -150,14 +158,16 @@ namespace ScanDemo.Tests
 		[Fact]
 		public void ImageItemsToggle()
 		{
+			bool info = Img.OnScreenInfo, flip = Img.FlipPicture, mirror = Img.MirrorPicture, contrast = Img.EnhanceContrast;
 			Click("mnuOnScreenInfo");
 			Click("menuItemFlipImage");
 			Click("menuItemMirrorImage");
 			Click("mnuEnhanceContrast");
-			Assert.True(Img.OnScreenInfo && Img.FlipPicture && Img.MirrorPicture && Img.EnhanceContrast);
-			Assert.True(Get<MenuItem>("menuItemFlipImage").Checked);
+			Assert.True(Img.OnScreenInfo != info && Img.FlipPicture != flip && Img.MirrorPicture != mirror && Img.EnhanceContrast != contrast);
+			Assert.Equal(!flip, Get<MenuItem>("menuItemFlipImage").Checked);
 			Click("menuItemFlipImage");
-			Assert.False(Img.FlipPicture || Get<MenuItem>("menuItemFlipImage").Checked);
+			Assert.Equal(flip, Img.FlipPicture);
+			Assert.Equal(flip, Get<MenuItem>("menuItemFlipImage").Checked);
 		}
 
 		[Fact]
@@ -174,8 +184,6 @@ namespace ScanDemo.Tests
 		[Fact]
 		public void DateTimeEnablesAndMovesWithoutCentrePlaces()
 		{
-			Click("mnuDateTimeEnable");
-			Assert.Equal(Imager.OnscreenDateTimePos.BottomLeft, Img.OnScreenDateTime);
 			ClickModal("mnuDateTimePos", delegate(Form position)
 			{
 				Assert.False(Field<RadioButton>(position, "optCenter").Enabled);
@@ -185,14 +193,13 @@ namespace ScanDemo.Tests
 			Assert.Equal(3, (int)Img.OnScreenDateTime);
 			Click("mnuDateTimeEnable");
 			Assert.Equal(Imager.OnscreenDateTimePos.Disable, Img.OnScreenDateTime);
+			Click("mnuDateTimeEnable");
+			Assert.Equal(Imager.OnscreenDateTimePos.BottomLeft, Img.OnScreenDateTime);
 		}
 
 		[Fact]
 		public void CaptionEnablesAndTakesPositionAndText()
 		{
-			Click("mnuCaptionEnabled");
-			Assert.Equal(Imager.OnscreenCaptionPos.Center, Img.OnScreenCaptionPosition);
-			Assert.Equal("ScanDemo", Img.OnScreenCaption);
 			ClickModal("mnuCaptionPos", delegate(Form position)
 			{
 				Assert.Equal("ScanDemo", Field<TextBox>(position, "txtCaption").Text);
@@ -201,6 +208,11 @@ namespace ScanDemo.Tests
 				Field<Button>(position, "btnOK").PerformClick();
 			});
 			Assert.Equal(4, (int)Img.OnScreenCaptionPosition);
+			Assert.Equal("Dock 7", Img.OnScreenCaption);
+			Click("mnuCaptionEnabled");
+			Assert.Equal(Imager.OnscreenCaptionPos.Disable, Img.OnScreenCaptionPosition);
+			Click("mnuCaptionEnabled");
+			Assert.Equal(Imager.OnscreenCaptionPos.Center, Img.OnScreenCaptionPosition);
 			Assert.Equal("Dock 7", Img.OnScreenCaption);
 			Click("menuItemReverseColors");
 			Assert.Equal(Imager.OnscreenDrawModeType.ITCModeReverse, Img.OnScreenDrawMode);
@@ -268,8 +280,18 @@ namespace ScanDemo.Tests
 		[Fact]
 		public void SaveWritesEachFileMode()
 		{
+			// The clock is put at two in the morning, an hour that needs its zero in the name
+			string zone = Environment.GetEnvironmentVariable("TZ");
+			int offset = (26 - DateTime.UtcNow.Hour) % 24;
+			offset = (offset > 12 ? offset - 24 : offset);
+			Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (offset > 0 ? "-" : "+") + Math.Abs(offset));
+			TimeZoneInfo.ClearCachedData();
 			Get<CheckBox>("chkVideoRunning").Checked = false;
-			using(Image jpg = Image.FromStream(System.IO.File.OpenRead(Save("mnuFileModeJPG", ".jpg"))))
+			string file = Save("mnuFileModeJPG", ".jpg");
+			Assert.InRange(DateTime.ParseExact(System.IO.Path.GetFileNameWithoutExtension(file), "'img'yyyyMMddHHmmss", null), DateTime.Now.AddSeconds(-5), DateTime.Now);
+			Environment.SetEnvironmentVariable("TZ", zone);
+			TimeZoneInfo.ClearCachedData();
+			using(Image jpg = Image.FromStream(System.IO.File.OpenRead(file)))
 			{
 				Assert.True(jpg.RawFormat.Equals(System.Drawing.Imaging.ImageFormat.Jpeg));
 				Assert.Equal(160, jpg.Width);
@@ -320,9 +342,12 @@ namespace ScanDemo.Tests
 		[Fact]
 		public void SettingsLoadBringsBackWhatWasSaved()
 		{
-			Click("menuItemFlipImage");
-			Click("menuItemMirrorImage");
-			Click("mnuOnScreenInfo");
+			Check("menuItemFlipImage");
+			Check("menuItemMirrorImage");
+			Check("mnuOnScreenInfo");
+			Check("mnuEnhanceContrast");
+			Get<ComboBox>("cboIllumStatus").SelectedIndex = 1;
+			Get<CheckBox>("chkBarcodeMode").Checked = true;
 			ClickModal("mnuDateTimePos", delegate(Form position)
 			{
 				Field<RadioButton>(position, "optLowerRight").Checked = true;
@@ -341,13 +366,22 @@ namespace ScanDemo.Tests
 			Click("menuItemFlipImage");
 			Click("menuItemMirrorImage");
 			Click("mnuOnScreenInfo");
+			Click("mnuEnhanceContrast");
+			Get<ComboBox>("cboIllumStatus").SelectedIndex = 0;
+			Get<CheckBox>("chkBarcodeMode").Checked = false;
 			Click("mnuDateTimeEnable");
 			Click("mnuCaptionEnabled");
 			Get<TrackBar>("tbIllumLevel").Value = 2;
 			Get<TrackBar>("tbBrightness").Value = 20;
 			Click("mnuImgNormal");
 			Click("mnuSettingsLoad");
-			Assert.True(Img.FlipPicture && Img.MirrorPicture && Img.OnScreenInfo);
+			Assert.True(Img.FlipPicture && Img.MirrorPicture && Img.OnScreenInfo && Img.EnhanceContrast);
+			Assert.Equal(Imager.IllumLEDStatus.AllDisabled, Img.IlluminationStatus);
+			Assert.Equal(Imager.ImagerModeType.ITCModeBarcode, Img.ImagerMode);
+			foreach(string item in new string[] { "menuItemFlipImage", "menuItemMirrorImage", "mnuOnScreenInfo", "mnuEnhanceContrast", "mnuDateTimeEnable", "mnuCaptionEnabled" })
+				Assert.True(Get<MenuItem>(item).Checked, item);
+			Assert.Equal("AllDisabled", Get<ComboBox>("cboIllumStatus").SelectedItem);
+			Assert.True(Get<CheckBox>("chkBarcodeMode").Checked);
 			Assert.Equal(1, (int)Img.OnScreenDateTime);
 			Assert.Equal(6, (int)Img.OnScreenCaptionPosition);
 			Assert.Equal("Gate", Img.OnScreenCaption);
@@ -358,6 +392,44 @@ namespace ScanDemo.Tests
 			string settings = System.IO.File.ReadAllText(System.IO.Path.Combine(JalroRex.API.GetLoadPath(), "Settings.xml"));
 			foreach(string key in new string[] { "FlipPicture", "MirrorPicture", "OnScreenInfo", "DateTimePos", "CaptionPos", "IlluminationLevel", "SizeMode" })
 				Assert.Contains("<" + key + ">", settings);
+		}
+
+		[Fact]
+		public void SettingsLoadKeepsAimerAndIlluminationWithTheirItems()
+		{
+			Click("mnuSettingsSave");
+			Click("mnuSettingsLoad");
+			Assert.True(Img.SetAimerOn && Img.SetIllumOn);
+			Click("mnuAimerOn");
+			Click("mnuIlluminationON");
+			Click("mnuSettingsSave");
+			Click("mnuAimerOn");
+			Click("mnuIlluminationON");
+			Click("mnuSettingsLoad");
+			Assert.False(Img.SetAimerOn || Img.SetIllumOn);
+			Assert.False(Get<MenuItem>("mnuAimerFlashing").Enabled || Get<TrackBar>("tbIllumLevel").Enabled || Get<MenuItem>("mnuIlluminationFlashing").Enabled);
+		}
+
+		[Fact]
+		public void SettingsLoadBuildsTheImagerAtTheSavedResolution()
+		{
+			Click("mnuResFull");
+			Click("mnuSettingsSave");
+			Click("mnuResLow");
+			Click("mnuSettingsLoad");
+			Assert.True(Get<MenuItem>("mnuResFull").Checked && Img.VideoRunning);
+			Pump(500);
+			Assert.Equal(640, Get<PictureBox>("ImagerBox").Image.Width);
+		}
+
+		[Fact]
+		public void SettingsLoadResetsALightGoalTheSliderCannotShow()
+		{
+			Click("mnuSettingsSave");
+			JalroRex.XMLINI.WriteInteger("LightGoal", 256);
+			Click("mnuSettingsLoad");
+			Assert.Equal(127, Img.LightGoal);
+			Assert.Equal(127, Get<TrackBar>("tbLighGoal").Value);
 		}
 	}
 }

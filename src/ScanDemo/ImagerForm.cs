@@ -161,8 +161,8 @@ namespace ScanDemo
                 img.ImagerMode = Imager.ImagerModeType.ITCModeStandard;
 
 				InitLMTypes();
-				InitPresets();
 				InitIllumStatus();
+				InitPresets();
 
 				m_FileModeType = Imager.FileModeType.ITCFileModeJPG;
 
@@ -192,6 +192,19 @@ namespace ScanDemo
 
 			mnuIlluminationON.Checked = img.SetIllumOn;
 			mnuAimerOn.Checked = img.SetAimerOn;
+			m_IlluminationOn = img.SetIllumOn;
+			m_AimerON = img.SetAimerOn;
+			mnuAimerFlashing.Enabled = img.SetAimerOn;
+			tbIllumLevel.Enabled = img.SetIllumOn;
+			mnuIlluminationFlashing.Enabled = img.SetIllumOn;
+			mnuOnScreenInfo.Checked = img.OnScreenInfo;
+			menuItemFlipImage.Checked = img.FlipPicture;
+			menuItemMirrorImage.Checked = img.MirrorPicture;
+			mnuEnhanceContrast.Checked = img.EnhanceContrast;
+			mnuDateTimeEnable.Checked = (img.OnScreenDateTime != Imager.OnscreenDateTimePos.Disable);
+			mnuCaptionEnabled.Checked = (img.OnScreenCaptionPosition != Imager.OnscreenCaptionPos.Disable);
+			chkBarcodeMode.Checked = (img.ImagerMode == Imager.ImagerModeType.ITCModeBarcode);
+			cboIllumStatus.SelectedIndex = (int)img.IlluminationStatus;
 
 			if(img.IllumFlashing == Imager.IllumFlashingMode.AlwaysOn)
 			{
@@ -202,10 +215,8 @@ namespace ScanDemo
 				mnuIlluminationFlashing.Checked = false;
 			}
 
-			// Light goal is accepted only in 2..256 and otherwise reset to 127; the track bar
-			// allows 2..255, so a device value of exactly 256 would pass this check and still be
-			// out of the bar's range.
-			if(img.LightGoal > 1 && img.LightGoal <= 256)
+			// Light goal is accepted only in the track bar's range 2..255 and otherwise reset to 127
+			if(img.LightGoal > 1 && img.LightGoal <= 255)
 			{
 				tbLighGoal.Value = img.LightGoal;
 			}
@@ -807,9 +818,8 @@ namespace ScanDemo
 			MaximizeBox = false;
 			ControlBox = false;
 			WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            // Load runs after the constructor, so this overrides the light mode chosen by
-            // InitLMTypes without moving the combo selection.
             img.LightMode = Intermec.DataCollection.Imager.ImagerLightModeType.ITCLmIllumLedPriority; 
+			UpdateGUI();
 			WindowState = System.Windows.Forms.FormWindowState.Maximized;
 		}
 	
@@ -864,10 +874,7 @@ namespace ScanDemo
 			{    
 				System.IO.Directory.CreateDirectory("\\My Documents\\My Pictures");
 				d = DateTime.Now;
-				// The timestamp parts are not zero-padded, so different times can produce the same
-				// name; for example 1 Nov 1:05 and 11 Jan 0:05 both give digits 11105 after the
-				// year, and a later snapshot may overwrite an earlier one.
-				imgName = d.Year.ToString() + d.Month.ToString() + d.Day.ToString() + d.Hour.ToString() + d.Minute.ToString() + d.Second.ToString();
+				imgName = d.ToString("yyyyMMddHHmmss");
 				if(m_FileModeType == Imager.FileModeType.ITCFileModeJPG)
 				{
 					filename = "\\My Documents\\My Pictures\\img" + imgName+".jpg";
@@ -1320,9 +1327,7 @@ namespace ScanDemo
 			mnuCaptionEnabled.Checked = !mnuCaptionEnabled.Checked;
 			if(mnuCaptionEnabled.Checked)
 			{
-				// Enabling always shows the fixed text "ScanDemo" at the centre, not the text held
-				// in m_Caption.
-				img.OnScreenCaption = "ScanDemo";
+				img.OnScreenCaption = m_Caption;
 				img.OnScreenCaptionPosition = Imager.OnscreenCaptionPos.Center;
 			}
 			else
@@ -1427,16 +1432,18 @@ namespace ScanDemo
 			m_LightGoal = JalroRex.XMLINI.ReadInteger("LightGoal", 128);
 			m_LightMode = (Imager.ImagerLightModeType)JalroRex.XMLINI.ReadInteger("LightMode", (int)Imager.ImagerLightModeType.ITCLmIllumLedPriority);
 			m_MirrorPicture = JalroRex.XMLINI.ReadBOOL("MirrorPicture", false);
-			// The loaded resolution only changes the menu check mark and snapshot size; the
-			// running imager keeps the resolution it was built with.
 			m_PictureResolutionSize = (Imager.PictureResolutionSize)JalroRex.XMLINI.ReadInteger("PictureResolutionSize", (int)Imager.PictureResolutionSize.Quarter);
 			m_SizeMode = (PictureBoxSizeMode)JalroRex.XMLINI.ReadInteger("SizeMode", (int)PictureBoxSizeMode.StretchImage);
 			m_OnScreenInfo = JalroRex.XMLINI.ReadBOOL("OnScreenInfo", false);
 			// Reading ImagerMode last means this key wins over ImagerModeType when both are
 			// present.
 			m_ImagerMode = (Imager.ImagerModeType)JalroRex.XMLINI.ReadInteger("ImagerMode", (int)Imager.ImagerModeType.ITCModeStandard);
+			img.VideoRunning = false;
+			img.Dispose();
+			img = new Imager(ImagerBox, m_PictureResolutionSize);
 			ApplySettings();
 			UpdateGUI();
+			img.VideoRunning = chkVideoRunning.Checked;
 		
 		}
 

@@ -1,6 +1,7 @@
 // Stand-in for Intermec.DataCollection, the imager device's .NET library. It keeps the settings
-// that the program sets, draws a generated scene into the picture box while video runs and writes
-// snapshots; the illumination level is held by the ITCImager.DLL stand-in.
+// that the program sets, as the device does across Imagers, draws a generated scene into the
+// picture box while video runs and writes snapshots; the illumination level is held by the
+// ITCImager.DLL stand-in.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -63,23 +64,42 @@ namespace Intermec.DataCollection
 		private Timer m_Timer = new Timer();
 		private int m_Frame;
 
-		public bool SetAimerOn { get; set; }
-		public bool SetIllumOn { get; set; }
-		public int LightGoal { get; set; } = 127;
-		public int Brightness { get; set; } = 127;
-		public ImagerLightModeType LightMode { get; set; }
-		public ImagerModeType ImagerMode { get; set; }
-		public AimerFlashingMode AimerFlashing { get; set; }
-		public IllumFlashingMode IllumFlashing { get; set; }
-		public IllumLEDStatus IlluminationStatus { get; set; }
-		public bool EnhanceContrast { get; set; }
-		public bool FlipPicture { get; set; }
-		public bool MirrorPicture { get; set; }
-		public bool OnScreenInfo { get; set; }
-		public string OnScreenCaption { get; set; } = "";
-		public OnscreenCaptionPos OnScreenCaptionPosition { get; set; }
-		public OnscreenDateTimePos OnScreenDateTime { get; set; }
-		public OnscreenDrawModeType OnScreenDrawMode { get; set; }
+		// The device's settings outlive an Imager: one built again at another size keeps them
+		private static bool s_SetAimerOn;
+		private static bool s_SetIllumOn;
+		private static int s_LightGoal = 127;
+		private static int s_Brightness = 127;
+		private static ImagerLightModeType s_LightMode;
+		private static ImagerModeType s_ImagerMode;
+		private static AimerFlashingMode s_AimerFlashing;
+		private static IllumFlashingMode s_IllumFlashing;
+		private static IllumLEDStatus s_IlluminationStatus;
+		private static bool s_EnhanceContrast;
+		private static bool s_FlipPicture;
+		private static bool s_MirrorPicture;
+		private static bool s_OnScreenInfo;
+		private static string s_OnScreenCaption = "";
+		private static OnscreenCaptionPos s_OnScreenCaptionPosition;
+		private static OnscreenDateTimePos s_OnScreenDateTime;
+		private static OnscreenDrawModeType s_OnScreenDrawMode;
+
+		public bool SetAimerOn { get => s_SetAimerOn; set => s_SetAimerOn = value; }
+		public bool SetIllumOn { get => s_SetIllumOn; set => s_SetIllumOn = value; }
+		public int LightGoal { get => s_LightGoal; set => s_LightGoal = value; }
+		public int Brightness { get => s_Brightness; set => s_Brightness = value; }
+		public ImagerLightModeType LightMode { get => s_LightMode; set => s_LightMode = value; }
+		public ImagerModeType ImagerMode { get => s_ImagerMode; set => s_ImagerMode = value; }
+		public AimerFlashingMode AimerFlashing { get => s_AimerFlashing; set => s_AimerFlashing = value; }
+		public IllumFlashingMode IllumFlashing { get => s_IllumFlashing; set => s_IllumFlashing = value; }
+		public IllumLEDStatus IlluminationStatus { get => s_IlluminationStatus; set => s_IlluminationStatus = value; }
+		public bool EnhanceContrast { get => s_EnhanceContrast; set => s_EnhanceContrast = value; }
+		public bool FlipPicture { get => s_FlipPicture; set => s_FlipPicture = value; }
+		public bool MirrorPicture { get => s_MirrorPicture; set => s_MirrorPicture = value; }
+		public bool OnScreenInfo { get => s_OnScreenInfo; set => s_OnScreenInfo = value; }
+		public string OnScreenCaption { get => s_OnScreenCaption; set => s_OnScreenCaption = value; }
+		public OnscreenCaptionPos OnScreenCaptionPosition { get => s_OnScreenCaptionPosition; set => s_OnScreenCaptionPosition = value; }
+		public OnscreenDateTimePos OnScreenDateTime { get => s_OnScreenDateTime; set => s_OnScreenDateTime = value; }
+		public OnscreenDrawModeType OnScreenDrawMode { get => s_OnScreenDrawMode; set => s_OnScreenDrawMode = value; }
 
 		public Imager(PictureBox box, PictureResolutionSize size)
 		{
