@@ -41,8 +41,8 @@ namespace ScanDemo.Tests
 			Get<MenuItem>(item).PerformClick();
 		}
 
-		// Clicks a menu item whose handler shows a modal form, and hands that form to answer
-		void ClickModal(string item, Action<Form> answer)
+		// Hands the next modal form that is shown to answer
+		void Answer(Action<Form> answer)
 		{
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			timer.Interval = 100;
@@ -59,6 +59,12 @@ namespace ScanDemo.Tests
 				}
 			};
 			timer.Start();
+		}
+
+		// Clicks a menu item whose handler shows a modal form, and hands that form to answer
+		void ClickModal(string item, Action<Form> answer)
+		{
+			Answer(answer);
 			Click(item);
 		}
 
@@ -102,6 +108,28 @@ namespace ScanDemo.Tests
 			Pump(500);
 			Assert.NotNull(first);
 			Assert.NotSame(first, box.Image);
+		}
+
+		[Fact]
+		public void StartEndsWithAMessageWhenTheImagerIsBusy()
+		{
+			Img.Dispose();
+			Imager other = new Imager(new PictureBox(), Imager.PictureResolutionSize.Sixteenth);
+			string shown = null;
+			Answer(delegate(Form message)
+			{
+				shown = message.Text;
+				message.Close();
+			});
+			try
+			{
+				typeof(ImagerForm).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+			}
+			finally
+			{
+				other.Dispose();
+			}
+			Assert.Equal("Error in Imager Control", shown);
 		}
 	
 		[Fact]
@@ -342,6 +370,7 @@ namespace ScanDemo.Tests
 		[Fact]
 		public void SettingsLoadBringsBackWhatWasSaved()
 		{
+			Get<ComboBox>("cboPresetModes").SelectedIndex = 0;
 			Check("menuItemFlipImage");
 			Check("menuItemMirrorImage");
 			Check("mnuOnScreenInfo");
@@ -362,7 +391,10 @@ namespace ScanDemo.Tests
 			Get<TrackBar>("tbIllumLevel").Value = 11;
 			Get<TrackBar>("tbBrightness").Value = 180;
 			Click("mnuImgStretch");
+			Click("mnuAimerFlashing");
+			Imager.AimerFlashingMode aimerFlashing = Img.AimerFlashing;
 			Click("mnuSettingsSave");
+			Click("mnuAimerFlashing");
 			Click("menuItemFlipImage");
 			Click("menuItemMirrorImage");
 			Click("mnuOnScreenInfo");
@@ -374,7 +406,10 @@ namespace ScanDemo.Tests
 			Get<TrackBar>("tbIllumLevel").Value = 2;
 			Get<TrackBar>("tbBrightness").Value = 20;
 			Click("mnuImgNormal");
+			Click("mnuIlluminationFlashing");
 			Click("mnuSettingsLoad");
+			Assert.Equal(Imager.IllumFlashingMode.Auto, Img.IllumFlashing);
+			Assert.Equal(aimerFlashing, Img.AimerFlashing);
 			Assert.True(Img.FlipPicture && Img.MirrorPicture && Img.OnScreenInfo && Img.EnhanceContrast);
 			Assert.Equal(Imager.IllumLEDStatus.AllDisabled, Img.IlluminationStatus);
 			Assert.Equal(Imager.ImagerModeType.ITCModeBarcode, Img.ImagerMode);

@@ -335,9 +335,8 @@ namespace JalroRex
 			return new String(u);
 		}
 		/// <summary>
-		/// A MaxLen of zero or less means no limit. Without a limit, the text must be under 1024
-		/// bytes to fit the buffer and its terminator. For example, MaxLen 3 on "ABCDE" gives
-		/// "ABC".
+		/// A MaxLen of zero or less means no limit; the buffer grows to fit longer text. For
+		/// example, MaxLen 3 on "ABCDE" gives "ABC".
 		/// </summary>
 		public static unsafe string ZCharToUni(byte* bzstr, int MaxLen)
 		{
@@ -346,6 +345,8 @@ namespace JalroRex
 			bool DoMaxLen = (MaxLen > 0);
 			while(*bzstr != 0)
 			{
+				if(k == c.Length - 1)
+					Array.Resize(ref c, c.Length * 2);
 				c[k] = (byte)*bzstr;
 				k++;
 				bzstr++;

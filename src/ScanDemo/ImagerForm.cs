@@ -138,7 +138,11 @@ namespace ScanDemo
 
 		static void Main()
 		{
-			Application.Run(new ImagerForm());
+			ImagerForm form = new ImagerForm();
+			if(!form.IsDisposed)
+			{
+				Application.Run(form);
+			}
 		}
 
 		public ImagerForm()
@@ -171,8 +175,8 @@ namespace ScanDemo
 			}
 			catch(ImagerException ex)
 			{
-				// The form is closed from inside its constructor, so the caller may receive a form
-				// whose img was never created.
+				// Closing from inside the constructor disposes the form, so Main does not run it
+				// without its img.
 				MessageBox.Show(ex.Message, "Error in Imager Control");
 				Close();
 			}
@@ -194,6 +198,8 @@ namespace ScanDemo
 			mnuAimerOn.Checked = img.SetAimerOn;
 			m_IlluminationOn = img.SetIllumOn;
 			m_AimerON = img.SetAimerOn;
+			m_AimerFlashing = img.AimerFlashing;
+			m_IllumFlashing = (int)img.IllumFlashing;
 			mnuAimerFlashing.Enabled = img.SetAimerOn;
 			tbIllumLevel.Enabled = img.SetIllumOn;
 			mnuIlluminationFlashing.Enabled = img.SetIllumOn;
@@ -1175,13 +1181,12 @@ namespace ScanDemo
 				Application.DoEvents();
 
                 // The old imager is disposed before this one is built, so video is stopped and
-                // pending messages drained first; if the constructor throws, img still refers to
-                // the disposed instance and the VideoRunning assignment after the catch blocks
-                // touches it.
+                // pending messages drained first; video restarts only on an imager that was built.
                 img = new Imager(ImagerBox, Imager.PictureResolutionSize.Sixteenth);
                 m_PictureResolutionSize = Imager.PictureResolutionSize.Sixteenth;
 				UpdateGUI();
 				Application.DoEvents();
+				img.VideoRunning = true;
 			}
 			catch(ImagerException ex)
 			{
@@ -1192,7 +1197,6 @@ namespace ScanDemo
 				MessageBox.Show("System Exception " + ex.Message + " in ChangeRes");
 
 			}
-			img.VideoRunning = true;
 			Application.DoEvents();
 		}
 
@@ -1216,6 +1220,7 @@ namespace ScanDemo
                 m_PictureResolutionSize = Imager.PictureResolutionSize.Quarter;
 				UpdateGUI();
 				Application.DoEvents();
+				img.VideoRunning = true;
 			}
 			catch(Intermec.DataCollection.ImagerException ex)
 			{ MessageBox.Show("Imager Exception " + ex.Message + " in ChangeRes");
@@ -1225,7 +1230,6 @@ namespace ScanDemo
 				MessageBox.Show("System Exception " + ex.Message + " in ChangeRes");
 
 			}
-			img.VideoRunning = true;
 			Application.DoEvents();
 
 		}
@@ -1245,6 +1249,7 @@ namespace ScanDemo
 				// Unlike Low and Medium, this calls DoEvents before UpdateGUI.
 				Application.DoEvents();
 				UpdateGUI();
+				img.VideoRunning = true;
 			}
 			catch(Intermec.DataCollection.ImagerException ex)
 			{ MessageBox.Show("Imager Exception " + ex.Message + " in ChangeRes");
@@ -1254,7 +1259,6 @@ namespace ScanDemo
 				MessageBox.Show("System Exception " + ex.Message + " in ChangeRes");
 
 			}
-			img.VideoRunning = true;
 			Application.DoEvents();
 
 		}

@@ -82,6 +82,8 @@ namespace Intermec.DataCollection
 		private static OnscreenCaptionPos s_OnScreenCaptionPosition;
 		private static OnscreenDateTimePos s_OnScreenDateTime;
 		private static OnscreenDrawModeType s_OnScreenDrawMode;
+		// The device opens for one Imager at a time, until that one is disposed
+		private static Imager s_Holder;
 
 		public bool SetAimerOn { get => s_SetAimerOn; set => s_SetAimerOn = value; }
 		public bool SetIllumOn { get => s_SetIllumOn; set => s_SetIllumOn = value; }
@@ -103,10 +105,13 @@ namespace Intermec.DataCollection
 
 		public Imager(PictureBox box, PictureResolutionSize size)
 		{
+			if(s_Holder != null)
+				throw new ImagerException("Imager busy");
 			m_Box = box;
 			m_Size = FrameSize(size);
 			m_Timer.Interval = 200;
 			m_Timer.Tick += new EventHandler(OnTick);
+			s_Holder = this;
 		}
 
 		public static explicit operator PictureBox(Imager img)
@@ -197,6 +202,8 @@ namespace Intermec.DataCollection
 		public void Dispose()
 		{
 			m_Timer.Dispose();
+			if(s_Holder == this)
+				s_Holder = null;
 		}
 
 		private static Size FrameSize(PictureResolutionSize size)
