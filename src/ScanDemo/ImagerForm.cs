@@ -134,7 +134,7 @@ namespace ScanDemo
 
 		#region FormStuff
 		[DllImport("ITCImager.DLL")]
-		internal static extern void ITCGetIllumLevel(ref int iGoal);
+		internal static extern void ITCGetIllumLevel(ref int iLevel);
 
 		static void Main()
 		{
@@ -555,7 +555,7 @@ namespace ScanDemo
             this.chkVideoRunning.Size = new System.Drawing.Size(96, 16);
             this.chkVideoRunning.TabIndex = 9;
             this.chkVideoRunning.Text = "VideoRunning";
-            this.chkVideoRunning.CheckedChanged += new System.EventHandler(this.checkBoxVideoRunning_CheckStateChanged);
+            this.chkVideoRunning.CheckedChanged += new System.EventHandler(this.chkVideoRunning_CheckedChanged);
             // 
             // chkBarcodeMode
             // 
@@ -565,7 +565,7 @@ namespace ScanDemo
             this.chkBarcodeMode.Size = new System.Drawing.Size(98, 16);
             this.chkBarcodeMode.TabIndex = 10;
             this.chkBarcodeMode.Text = "Barcode Mode";
-            this.chkBarcodeMode.CheckedChanged += new System.EventHandler(this.chkBarcodeMode_CheckStateChanged);
+            this.chkBarcodeMode.CheckedChanged += new System.EventHandler(this.chkBarcodeMode_CheckedChanged);
             // 
             // mainMenu1
             // 
@@ -786,7 +786,7 @@ namespace ScanDemo
             // mnuClose
             // 
             this.mnuClose.Text = "CLOSE";
-            this.mnuClose.Click += new System.EventHandler(this.btn_Back_Click);
+            this.mnuClose.Click += new System.EventHandler(this.mnuClose_Click);
             // 
             // mnuSave
             // 
@@ -833,7 +833,7 @@ namespace ScanDemo
 		
 		#region Buttons Handlers
 		
-		private void btn_Back_Click(object sender, System.EventArgs e)
+		private void mnuClose_Click(object sender, System.EventArgs e)
 		{
 			// Aimer and illumination are switched off before disposal so the LEDs are not left lit
 			// once the imager is released.
@@ -935,7 +935,7 @@ namespace ScanDemo
 			}
 		}
 	
-		private void chkBarcodeMode_CheckStateChanged(object sender, System.EventArgs e)
+		private void chkBarcodeMode_CheckedChanged(object sender, System.EventArgs e)
 		{
 			if(chkBarcodeMode.Checked)
 			{
@@ -951,7 +951,7 @@ namespace ScanDemo
 		
 		private void mnuViewer_Click(object sender, System.EventArgs e)
 		{
-			// Unchecking the box stops video through its CheckStateChanged handler before the
+			// Unchecking the box stops video through its CheckedChanged handler before the
 			// external viewer starts.
 			chkVideoRunning.Checked = false;
 			System.Diagnostics.Process.Start("\\windows\\pimg.exe","");
@@ -1000,7 +1000,7 @@ namespace ScanDemo
 			
 		}
 
-		private void checkBoxVideoRunning_CheckStateChanged(object sender, System.EventArgs e)
+		private void chkVideoRunning_CheckedChanged(object sender, System.EventArgs e)
 		{
 			if(chkVideoRunning.Checked)
 			{

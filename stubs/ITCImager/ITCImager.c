@@ -3,9 +3,9 @@
 
 static int s_IllumLevel = 7;
 
-void ITCGetIllumLevel(int *iGoal)
+void ITCGetIllumLevel(int *iLevel)
 {
-	*iGoal = s_IllumLevel;
+	*iLevel = s_IllumLevel;
 }
 
 void ITCSetIllumLevel(int iLevel)
