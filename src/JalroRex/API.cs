@@ -64,7 +64,7 @@ namespace JalroRex
 					return;
 				// Share mode 0 opens exclusively, so this fails if another handle has the file
 				// open, and the copy then carries no timestamps.
-				int handle = API.CreateFile(SourceFilename, (uint)GENERIC_READ, 0, 0, (uint)OPEN_EXISTING, 0, 0);
+				int handle = API.CreateFile(SourceFilename, GENERIC_READ, 0, 0, OPEN_EXISTING, 0, 0);
 				if(handle != INVALID_HANDLE_VALUE)
 				{
 					if(API.GetFileTime(handle, ref f1, ref f2, ref f3))
@@ -80,7 +80,7 @@ namespace JalroRex
 				if(RunningPC())
 					return true;
 				long l1, l2, l3;
-				int handle = API.CreateFile(DestFilename, (uint)GENERIC_WRITE, 0, 0, (uint)OPEN_EXISTING, 0, 0);
+				int handle = API.CreateFile(DestFilename, GENERIC_WRITE, 0, 0, OPEN_EXISTING, 0, 0);
 				if(handle != INVALID_HANDLE_VALUE)
 				{
 					// ToFileTime treats dt as local time and returns UTC file time; creation,
@@ -102,7 +102,7 @@ namespace JalroRex
 					return true;
 				if(!loadedok)
 					return false;
-				int handle = API.CreateFile(DestFilename, (uint)GENERIC_WRITE, 0, 0, (uint)OPEN_EXISTING, 0, 0);
+				int handle = API.CreateFile(DestFilename, GENERIC_WRITE, 0, 0, OPEN_EXISTING, 0, 0);
 				if(handle != INVALID_HANDLE_VALUE)
 				{
 					API.SetFileTime(handle, ref f1, ref f2, ref f3);
@@ -347,7 +347,7 @@ namespace JalroRex
 			{
 				if(k == c.Length - 1)
 					Array.Resize(ref c, c.Length * 2);
-				c[k] = (byte)*bzstr;
+				c[k] = *bzstr;
 				k++;
 				bzstr++;
 				if(DoMaxLen)

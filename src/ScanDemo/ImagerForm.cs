@@ -1391,24 +1391,24 @@ namespace ScanDemo
 		{
 			JalroRex.XMLINI.WriteInteger("AimerFlashingMode", (int)m_AimerFlashing);
 			JalroRex.XMLINI.WriteInteger("FileModeType", (int)m_FileModeType);
-			JalroRex.XMLINI.WriteInteger("Brightness", (int)m_Brightness);
-			JalroRex.XMLINI.WriteBOOL   ("AimerON", (bool)m_AimerON);
-			JalroRex.XMLINI.WriteString ("Caption", (string)m_Caption);
+			JalroRex.XMLINI.WriteInteger("Brightness", m_Brightness);
+			JalroRex.XMLINI.WriteBOOL   ("AimerON", m_AimerON);
+			JalroRex.XMLINI.WriteString ("Caption", m_Caption);
 			JalroRex.XMLINI.WriteInteger("CaptionPos", (int)m_CaptionPos);
 			JalroRex.XMLINI.WriteInteger("DateTimePos", (int)m_OnscreenDateTimePos);
-			JalroRex.XMLINI.WriteBOOL   ("EnhanceContrast", (bool)m_EnhanceContrast);
-			JalroRex.XMLINI.WriteBOOL   ("FlipPicture", (bool)m_FlipPicture);
-			JalroRex.XMLINI.WriteInteger("IllumFlashing", (int)m_IllumFlashing);
-			JalroRex.XMLINI.WriteBOOL   ("IlluminationOn", (bool)m_IlluminationOn);
+			JalroRex.XMLINI.WriteBOOL   ("EnhanceContrast", m_EnhanceContrast);
+			JalroRex.XMLINI.WriteBOOL   ("FlipPicture", m_FlipPicture);
+			JalroRex.XMLINI.WriteInteger("IllumFlashing", m_IllumFlashing);
+			JalroRex.XMLINI.WriteBOOL   ("IlluminationOn", m_IlluminationOn);
 			JalroRex.XMLINI.WriteInteger("IlluminationStatus", (int)m_IlluminationStatus);
-			JalroRex.XMLINI.WriteInteger("IlluminationLevel", (int)m_IllumLevel);
+			JalroRex.XMLINI.WriteInteger("IlluminationLevel", m_IllumLevel);
 			JalroRex.XMLINI.WriteInteger("ImagerModeType", (int)m_ImagerMode);
-			JalroRex.XMLINI.WriteInteger("LightGoal", (int)m_LightGoal);
+			JalroRex.XMLINI.WriteInteger("LightGoal", m_LightGoal);
 			JalroRex.XMLINI.WriteInteger("LightMode", (int)m_LightMode);
-			JalroRex.XMLINI.WriteBOOL   ("MirrorPicture", (bool)m_MirrorPicture);
+			JalroRex.XMLINI.WriteBOOL   ("MirrorPicture", m_MirrorPicture);
 			JalroRex.XMLINI.WriteInteger("PictureResolutionSize", (int)m_PictureResolutionSize);
 			JalroRex.XMLINI.WriteInteger("SizeMode", (int)m_SizeMode);
-			JalroRex.XMLINI.WriteBOOL   ("OnScreenInfo", (bool)m_OnScreenInfo);
+			JalroRex.XMLINI.WriteBOOL   ("OnScreenInfo", m_OnScreenInfo);
 			// ImagerMode is stored under two keys, ImagerModeType and ImagerMode, both from the
 			// same field.
 			JalroRex.XMLINI.WriteInteger("ImagerMode", (int)m_ImagerMode);
