@@ -179,10 +179,8 @@ namespace JalroRex
 		/// <returns>string filled with the character</returns>
 		public static string Filler(int len, char fchar)
 		{
-			string tmp = "";
 			// A negative len throws ArgumentOutOfRangeException.
-			tmp = tmp.PadLeft(len, fchar);
-			return tmp;
+			return "".PadLeft(len, fchar);
 		}
 		/// <summary>
 		/// Fill a string with a character. Fillout("1234", 10, '*') will return

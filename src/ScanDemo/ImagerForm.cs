@@ -870,7 +870,6 @@ namespace ScanDemo
 			img.VideoRunning = false;
 
             Cursor.Current = Cursors.WaitCursor; 
-			DateTime d;
 			string imgName = "";
 			string filename = "";
 			
@@ -879,8 +878,7 @@ namespace ScanDemo
 			try
 			{    
 				System.IO.Directory.CreateDirectory("\\My Documents\\My Pictures");
-				d = DateTime.Now;
-				imgName = d.ToString("yyyyMMddHHmmss");
+				imgName = DateTime.Now.ToString("yyyyMMddHHmmss");
 				if(m_FileModeType == Imager.FileModeType.ITCFileModeJPG)
 				{
 					filename = "\\My Documents\\My Pictures\\img" + imgName+".jpg";
