@@ -1428,7 +1428,7 @@ namespace ScanDemo
 			// ApplySettings later casts the integer to the library's enum.
 			m_IllumFlashing = JalroRex.XMLINI.ReadInteger("IllumFlashing", (int)IllumFlashingMode.AlwaysOn);
 			m_IlluminationOn = JalroRex.XMLINI.ReadBOOL("IlluminationOn", true);
-			m_IlluminationStatus = (Imager.IllumLEDStatus)JalroRex.XMLINI.ReadInteger("IlluminationStatus", 0); //AllEnabled
+			m_IlluminationStatus = (Imager.IllumLEDStatus)JalroRex.XMLINI.ReadInteger("IlluminationStatus", (int)Imager.IllumLEDStatus.AllEnabled);
 			m_IllumLevel = JalroRex.XMLINI.ReadInteger("IlluminationLevel", 7);
 			m_ImagerMode = (Imager.ImagerModeType)JalroRex.XMLINI.ReadInteger("ImagerModeType", (int)Imager.ImagerModeType.ITCModeStandard);
 			m_LightGoal = JalroRex.XMLINI.ReadInteger("LightGoal", 128);

@@ -275,7 +275,7 @@ namespace Intermec.DataCollection
 					DrawText(g, font, OnScreenCaption, (int)OnScreenCaptionPosition, size);
 				// The date and time has no centre places, so its 3 and 4 are the caption's 4 and 5
 				int dateTime = (int)OnScreenDateTime;
-				if(dateTime != 0)
+				if(OnScreenDateTime != OnscreenDateTimePos.Disable)
 					DrawText(g, font, DateTime.Now.ToString(), dateTime > 2 ? dateTime + 1 : dateTime, size);
 			}
 			return frame;
